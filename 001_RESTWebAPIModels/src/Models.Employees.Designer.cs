@@ -1,11 +1,14 @@
 using System;
 using System.ComponentModel;
-using System.Data.EntityClient;
-using System.Data.Objects;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Objects.DataClasses;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
+
+[assembly: EdmSchema]
+[assembly: EdmRelationship("Employees", "EmployeeVacations", "Employees", System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.One, typeof(RESTWebAPI.Models.EmployeeEntity), "Vacations", System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.Many, typeof(RESTWebAPI.Models.VacationEntity), true)]
 
 namespace RESTWebAPI.Models
 {

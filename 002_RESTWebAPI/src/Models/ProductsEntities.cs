@@ -1,8 +1,12 @@
 using System;
-using System.Data.Objects;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Objects.DataClasses;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
+
+[assembly: EdmSchema]
+[assembly: EdmRelationship("ProductsModel", "ProductOrder", "Product", System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.One, typeof(RESTWebAPI.Models.Product), "Order", System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.Many, typeof(RESTWebAPI.Models.Order), true)]
+[assembly: EdmRelationship("ProductsModel", "CompanyProduct", "Company", System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.One, typeof(RESTWebAPI.Models.Company), "Product", System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.Many, typeof(RESTWebAPI.Models.Product), true)]
 
 namespace RESTWebAPI.Models
 {
@@ -23,7 +27,7 @@ namespace RESTWebAPI.Models
             this.ContextOptions.LazyLoadingEnabled = true;
         }
 		
-        public ProductsEntities(System.Data.EntityClient.EntityConnection connection)
+        public ProductsEntities(System.Data.Entity.Core.EntityClient.EntityConnection connection)
             : base(connection, "ProductsEntities")
         {
             this.ContextOptions.LazyLoadingEnabled = true;
