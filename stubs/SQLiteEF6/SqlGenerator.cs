@@ -11,6 +11,14 @@ namespace SQLiteEF6
 {
     public class SqlGenerator
     {
+        private static readonly Dictionary<DbExpressionKind, string> Operators = new Dictionary<DbExpressionKind, string>
+        {
+            { DbExpressionKind.Equals, " = " }, { DbExpressionKind.NotEquals, " <> " },
+            { DbExpressionKind.LessThan, " < " }, { DbExpressionKind.LessThanOrEquals, " <= " },
+            { DbExpressionKind.GreaterThan, " > " }, { DbExpressionKind.GreaterThanOrEquals, " >= " },
+            { DbExpressionKind.And, " AND " }, { DbExpressionKind.Or, " OR " }
+        };
+
         private readonly SQLiteCommand _command;
         private readonly Dictionary<string, string> _variables = new Dictionary<string, string>();
 
@@ -28,7 +36,9 @@ namespace SQLiteEF6
             if (query != null)
                 return Sql(query.Query);
 
-            var modification = (DbModificationCommandTree)tree;
+            var modification = tree as DbModificationCommandTree;
+            if (modification == null)
+                throw new NotSupportedException(tree.GetType().Name);
             var table = Table(modification.Target);
             _variables[modification.Target.VariableName] = table;
 
@@ -52,6 +62,9 @@ namespace SQLiteEF6
         private string Sql(DbExpression e)
         {
             var binary = e as DbBinaryExpression;
+            string op;
+            if (binary != null && Operators.TryGetValue(e.ExpressionKind, out op))
+                return "(" + Sql(binary.Left) + op + Sql(binary.Right) + ")";
             switch (e.ExpressionKind)
             {
                 case DbExpressionKind.Scan:
@@ -67,22 +80,6 @@ namespace SQLiteEF6
                     return "SELECT * FROM (" + Sql(limit.Argument) + ") LIMIT " + Sql(limit.Limit);
                 case DbExpressionKind.GroupBy:
                     return GroupBy((DbGroupByExpression)e);
-                case DbExpressionKind.Equals:
-                    return "(" + Sql(binary.Left) + " = " + Sql(binary.Right) + ")";
-                case DbExpressionKind.NotEquals:
-                    return "(" + Sql(binary.Left) + " <> " + Sql(binary.Right) + ")";
-                case DbExpressionKind.LessThan:
-                    return "(" + Sql(binary.Left) + " < " + Sql(binary.Right) + ")";
-                case DbExpressionKind.LessThanOrEquals:
-                    return "(" + Sql(binary.Left) + " <= " + Sql(binary.Right) + ")";
-                case DbExpressionKind.GreaterThan:
-                    return "(" + Sql(binary.Left) + " > " + Sql(binary.Right) + ")";
-                case DbExpressionKind.GreaterThanOrEquals:
-                    return "(" + Sql(binary.Left) + " >= " + Sql(binary.Right) + ")";
-                case DbExpressionKind.And:
-                    return "(" + Sql(binary.Left) + " AND " + Sql(binary.Right) + ")";
-                case DbExpressionKind.Or:
-                    return "(" + Sql(binary.Left) + " OR " + Sql(binary.Right) + ")";
                 case DbExpressionKind.Not:
                     return "(NOT " + Sql(((DbNotExpression)e).Argument) + ")";
                 case DbExpressionKind.IsNull:
