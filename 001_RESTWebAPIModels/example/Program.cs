@@ -18,8 +18,9 @@ namespace RESTWebAPI.Models.Example
             }
 
             var folder = AppDomain.CurrentDomain.BaseDirectory;
-            if (!File.Exists(Path.Combine(folder, "Employees.db")))
-                using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "Employees.db")))
+            var database = Path.Combine(folder, "Employees.db");
+            if (!File.Exists(database))
+                using (var connection = new SQLiteConnection("Data Source=" + database))
                 {
                     connection.Open();
                     new SQLiteCommand(File.ReadAllText(Path.Combine(folder, "Employees.sql")), connection).ExecuteNonQuery();

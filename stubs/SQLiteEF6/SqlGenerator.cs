@@ -39,7 +39,7 @@ namespace SQLiteEF6
             var modification = tree as DbModificationCommandTree;
             if (modification == null)
                 throw new NotSupportedException(tree.GetType().Name);
-            var table = Table(modification.Target);
+            var table = Table(modification.Target.Expression);
             _variables[modification.Target.VariableName] = table;
 
             var insert = tree as DbInsertCommandTree;
@@ -132,11 +132,6 @@ namespace SQLiteEF6
         private string From(DbExpressionBinding binding)
         {
             return " FROM (" + Sql(binding.Expression) + ") AS " + Quote(binding.VariableName);
-        }
-
-        private static string Table(DbExpressionBinding target)
-        {
-            return Table(target.Expression);
         }
 
         private static string Table(DbExpression scan)
