@@ -118,6 +118,10 @@ namespace RESTWebAPI.Tests
             Assert.Equal(HttpStatusCode.Created, response.StatusCode);
             Assert.Equal("/api/products/7", response.Headers.Location.AbsolutePath);
             Assert.Equal("Drill", Stored(7));
+
+            Assert.Equal(HttpStatusCode.NoContent, Send(HttpMethod.Put, "api/products/2", Json(1, "Coil")).StatusCode);
+            Assert.Equal("Coil", Stored(2));
+            Assert.Equal("Big Anvil", Stored(1));
         }
 
         [Fact]
@@ -143,12 +147,13 @@ namespace RESTWebAPI.Tests
             Assert.Equal("Anvil", Read<MyProduct>(response).Name);
             Assert.Null(Stored(1));
             Assert.Equal("Rope", Stored(2));
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Delete, "api/products/1").StatusCode);
         }
 
         [Fact]
-        public void DeleteManyReturnsTheDeletedProducts()
+        public void DeleteManyReturnsTheDeletedProductsThatExist()
         {
-            var response = Send(HttpMethod.Delete, "api/products?index=1&index=2");
+            var response = Send(HttpMethod.Delete, "api/products?index=1&index=9&index=2");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal(new[] { "Anvil", "Rope" }, Read<List<MyProduct>>(response).Select(p => p.Name));
             Assert.Null(Stored(1));

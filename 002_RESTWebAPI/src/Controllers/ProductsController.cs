@@ -16,6 +16,7 @@ namespace RESTWebAPI.Controllers
         {
             //the iqueryable and select returns content of products table
             var products = new ProductsEntities();
+            Request.RegisterForDispose(products);
             return products.Products.Select(product => new MyProduct()
             {
                 ID = product.ID,
@@ -31,6 +32,7 @@ namespace RESTWebAPI.Controllers
         {
             //get products by id
             var products = new ProductsEntities();
+            Request.RegisterForDispose(products);
             var result = products.Products.Where(p => p.ID == id).Select(p => new MyProduct()
             {
                 ID = p.ID,
@@ -50,6 +52,7 @@ namespace RESTWebAPI.Controllers
         public HttpResponseMessage Post(IEnumerable<MyProduct> products)
         {
             var proservice = new ProductsEntities();
+            Request.RegisterForDispose(proservice);
 
             if (ModelState.IsValid)
             {
@@ -83,8 +86,11 @@ namespace RESTWebAPI.Controllers
                 }
 
                 var response = Request.CreateResponse(HttpStatusCode.Created, products);
-                string uri = Url.Route(null, new { id = products.First().ID });
-                response.Headers.Location = new Uri(Request.RequestUri, uri);
+                if (products.Any())
+                {
+                    string uri = Url.Route(null, new { id = products.First().ID });
+                    response.Headers.Location = new Uri(Request.RequestUri, uri);
+                }
                 return response;
             }
             else
@@ -94,14 +100,17 @@ namespace RESTWebAPI.Controllers
             }
         }
 
-        //PUT /api/products/id will accept MyProducts object with the same ID to replace the product at that place if it exists. If not, adds a new product at the place of the ID
+        //PUT /api/products/id will accept MyProducts object to replace the product at that ID if it exists. If not, adds a new product at the place of the ID
         public HttpResponseMessage Put(int id, MyProduct updatedProduct)
         {
 
             var proservice = new ProductsEntities();
+            Request.RegisterForDispose(proservice);
             HttpResponseMessage response;
             if (ModelState.IsValid)
             {
+                //the product at the place of the ID is the one replaced or created, whatever ID the body carries
+                updatedProduct.ID = id;
                 //check if the product already exists, if so then we replace the objects content if not, we create a new product and add it to the set.
                 Product entity = proservice.Products.Where(o => o.ID == updatedProduct.ID).FirstOrDefault();
                 if (entity!= null)
@@ -149,6 +158,7 @@ namespace RESTWebAPI.Controllers
         public HttpResponseMessage Put([FromUri] IEnumerable<int> index, IEnumerable<MyProduct> updatedProducts)
         {
             var proservice = new ProductsEntities();
+            Request.RegisterForDispose(proservice);
             List<MyProduct> result = new List<MyProduct>();
             bool create = false;
             if (ModelState.IsValid)
@@ -206,11 +216,14 @@ namespace RESTWebAPI.Controllers
         public HttpResponseMessage Delete(int id)
         {
             var proservice = new ProductsEntities();
+            Request.RegisterForDispose(proservice);
             
             if (ModelState.IsValid)
             {
                 MyProduct copy = new MyProduct();
-                Product entity = proservice.Products.Where(p => p.ID == id).First();
+                Product entity = proservice.Products.Where(p => p.ID == id).FirstOrDefault();
+                if (entity == null)
+                    throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound));
                 copy.ID = entity.ID;
                 copy.Name = entity.Name;
                 copy.Price = entity.Price;
@@ -241,12 +254,15 @@ namespace RESTWebAPI.Controllers
         public HttpResponseMessage Delete([FromUri] IEnumerable<int> index)
         {
             var proservice = new ProductsEntities();
+            Request.RegisterForDispose(proservice);
             List<MyProduct> result = new List<MyProduct>();
             if (ModelState.IsValid)
             {
                 foreach (int i  in index) {
                     MyProduct copy = new MyProduct();
-                    Product entity = proservice.Products.Where(p => p.ID == i).First();
+                    Product entity = proservice.Products.Where(p => p.ID == i).FirstOrDefault();
+                    if (entity == null)
+                        continue;
                     copy.ID = entity.ID;
                     copy.Name = entity.Name;
                     copy.Price = entity.Price;
