@@ -163,8 +163,7 @@ namespace RESTWebAPI.Controllers
             bool create = false;
             if (ModelState.IsValid)
             {
-                foreach (MyProduct product in updatedProducts) {
-                    var updatedProduct = product;
+                foreach (MyProduct updatedProduct in updatedProducts) {
                     Product entity = proservice.Products.Where(o => o.ID == updatedProduct.ID).FirstOrDefault();
                     if (entity!=null)
                     {
